@@ -224,7 +224,7 @@ public partial class DescomponerImagen : MonoBehaviour
    public string PuntoSel = string.Empty;
 
     string rutaServicio2 = "https://www.zenberio.example/";
-   string rutaServicio = "https://zenberio.example/";
+   public string rutaServicio = "https://zenberio.example/";
 
    private WWW DescargaArchivo;   
    string MetaTags = string.Empty;

@@ -315,18 +315,18 @@ public partial class DescomponerImagen : MonoBehaviour {
 
                 //Cargar el logo del proyecto
 
-                if(File.Exists(carpeta + "\\Logo.jpg"))
+                if(File.Exists(carpeta + "/Logo.jpg"))
                 {
                     IMGLogo = new Texture2D(2, 2);
-                    IMGLogo.LoadImage(File.ReadAllBytes(carpeta + "\\Logo.jpg"));
+                    IMGLogo.LoadImage(File.ReadAllBytes(carpeta + "/Logo.jpg"));
                     Logo.GetComponent<Image>().sprite = Sprite.Create(IMGLogo, new Rect(0, 0, IMGLogo.width, IMGLogo.height), new Vector2(0, 0));
                     Logo.SetActive(true);
                 }
 
-                if (File.Exists(carpeta + "\\Logo.png"))
+                if (File.Exists(carpeta + "/Logo.png"))
                 {
                     IMGLogo = new Texture2D(2, 2);
-                    IMGLogo.LoadImage(File.ReadAllBytes(carpeta + "\\Logo.png"));
+                    IMGLogo.LoadImage(File.ReadAllBytes(carpeta + "/Logo.png"));
                     Logo.GetComponent<Image>().sprite = Sprite.Create(IMGLogo, new Rect(0, 0, IMGLogo.width, IMGLogo.height), new Vector2(0, 0));
                     Logo.SetActive(true);
                 }
@@ -399,7 +399,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				//ruta para el cubemap
                 if (Directory.Exists("/storage/emulated/0/Download"))
                 {
-                    cubemapTexture[0].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/RalvaRel/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/0.jpg"));
+                    cubemapTexture[0].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/0.jpg"));
                 }
                 else
                 {
@@ -407,7 +407,7 @@ public partial class DescomponerImagen : MonoBehaviour {
                 }
                 if (Directory.Exists("/storage/emulated/0/Download"))
                 {
-                    cubemapTexture[1].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/RalvaRel/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/1.jpg"));
+                    cubemapTexture[1].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/1.jpg"));
                 }
                 else
                 {
@@ -415,7 +415,7 @@ public partial class DescomponerImagen : MonoBehaviour {
                 }
                 if (Directory.Exists("/storage/emulated/0/Download"))
                 {
-                    cubemapTexture[2].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/RalvaRel/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/2.jpg"));
+                    cubemapTexture[2].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/2.jpg"));
                 }
                 else
                 {
@@ -423,7 +423,7 @@ public partial class DescomponerImagen : MonoBehaviour {
                 }
                 if (Directory.Exists("/storage/emulated/0/Download"))
                 {
-                    cubemapTexture[3].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/RalvaRel/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/3.jpg"));
+                    cubemapTexture[3].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/3.jpg"));
                 }
                 else
                 {
@@ -431,7 +431,7 @@ public partial class DescomponerImagen : MonoBehaviour {
                 }
                 if (Directory.Exists("/storage/emulated/0/Download"))
                 {
-                    cubemapTexture[4].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/RalvaRel/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/4.jpg"));
+                    cubemapTexture[4].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/4.jpg"));
                 }
                 else
                 {
@@ -439,7 +439,7 @@ public partial class DescomponerImagen : MonoBehaviour {
                 }
                 if (Directory.Exists("/storage/emulated/0/Download"))
                 {
-                    cubemapTexture[5].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/RalvaRel/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/5.jpg"));
+                    cubemapTexture[5].LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Camera.main.GetComponent<NavegacionProyectos>().NombreProyecto.GetComponent<InputField>().text + "/" + Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena].name + "/5.jpg"));
                 }
                 else
                 {
