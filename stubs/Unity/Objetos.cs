@@ -54,6 +54,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new() => (T)Agregar(new T());
         public T GetComponent<T>() => componentes.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => componentes.OfType<T>().ToArray();
         public T GetComponentInChildren<T>()
         {
             T propio = GetComponent<T>();
