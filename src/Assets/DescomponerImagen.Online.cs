@@ -30,17 +30,18 @@ public partial class DescomponerImagen : MonoBehaviour {
 
 	//Proyectos, escenas y puntos calientes del servicio
 	IEnumerator obtenerDatosOnlineP(){
-		Obtener = new WWW (rutaServicio + "proyectos");
-		yield return Obtener;
-		RegistrosProyectos = LeerTabla (Obtener, 11);
+		//Cada tabla se lee de su propia descarga: otra petición puede cambiar Obtener mientras tanto
+		WWW proyectos = Obtener = new WWW (rutaServicio + "proyectos");
+		yield return proyectos;
+		RegistrosProyectos = LeerTabla (proyectos, 11);
 
-		Obtener = new WWW (rutaServicio + "escenas");
-		yield return Obtener;
-		RegistrosEscenas = LeerTabla (Obtener, 4);
+		WWW escenas = Obtener = new WWW (rutaServicio + "escenas");
+		yield return escenas;
+		RegistrosEscenas = LeerTabla (escenas, 4);
 
-		Obtener = new WWW (rutaServicio + "puntos");
-		yield return Obtener;
-		RegistrosPuntosCalientes = LeerTabla (Obtener, 32);
+		WWW puntos = Obtener = new WWW (rutaServicio + "puntos");
+		yield return puntos;
+		RegistrosPuntosCalientes = LeerTabla (puntos, 32);
 	}
 
 	IEnumerator obtenerDatosOnline(){
