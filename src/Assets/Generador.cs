@@ -611,7 +611,9 @@ public partial class DescomponerImagen : MonoBehaviour {
 			}
 			PanelProgresoCarga.SetActive(false);
 			ExportarEscena ();
-			GameObject.Find ("InputNombreProyecto").SetActive (false);
+			if (GameObject.Find ("InputNombreProyecto")) {
+				GameObject.Find ("InputNombreProyecto").SetActive (false);
+			}
 			bannerView.Hide();
 			obtenerDatos = 0;
 			imagenPrimeraCargada = 1;

@@ -621,6 +621,8 @@ public partial class DescomponerImagen : MonoBehaviour
        NumEscenasOnline = 0;
        Logo.SetActive(false);
        CubeMaps.Clear();
+       ImagenPrimera = null;
+       contarimagenPrimera = 0;
        int index = 0;
        for (index = 0; index < Camera.main.GetComponent<NavegacionProyectos>().Escenas.Count; index++)
        {
