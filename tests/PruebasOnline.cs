@@ -164,9 +164,11 @@ public class PruebasOnline : Prueba
         Assert.All(new[] { "P1", "P2", "P3", "P4" }, p => Assert.Contains("¿" + p + "¿", puntos));
 
         Ordenes("llamar volvermenu", "llamar AbrirProyectoOnline");
-        Hasta(() => GameObject.Find("BPCasa"));
+        Hasta(() => GameObject.Find("BPCasa")?.GetComponent<Button>() != null);
         Ordenes("clic BPCasa");
         Hasta(() => GameObject.Find("Salon"));
+        Ordenes("fotogramas 2");
+        Assert.Equal(2, Camera.main.GetComponent<NavegacionProyectos>().Escenas.Count);
         Regex sinIds = new Regex(@"\|\d+¿");
         Assert.Equal(sinIds.Replace(original, "|"), sinIds.Replace(File.ReadAllText(parametros), "|"));
     }
