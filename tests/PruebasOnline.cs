@@ -68,6 +68,23 @@ public class PruebasOnline : Prueba
     }
 
     [Fact]
+    public void SinIconoNiLogoEnElServicioLosDemasSiguenEnSuSitio()
+    {
+        File.Delete(Servicio("1", "Icono.jpg"));
+        File.Delete(Servicio("1", "Logo.png"));
+        ArrancarServicio();
+        Iniciar();
+        DescargarMuseo();
+        Assert.False(D.Logo.activeSelf);
+        Assert.Equal(new[] { "M1", "M2" }, Hijos("Sala"));
+
+        Ordenes("llamar volvermenu", "llamar AbrirProyectoOnline");
+        Hasta(() => D.IconosIMG.Count == 2);
+        Assert.Null(Objeto("BPMuseo/Pulsar").GetComponent<Image>().sprite);
+        Assert.Equal(Pixel(Servicio("2", "Icono.jpg")), Objeto("BPTaller/Pulsar").GetComponent<Image>().sprite.texture.Pixel());
+    }
+
+    [Fact]
     public void LogearConCodigoOUsuarioYContrasenaHabilitaCerrarSesion()
     {
         ArrancarServicio();
@@ -171,6 +188,22 @@ public class PruebasOnline : Prueba
         Assert.Equal(2, Camera.main.GetComponent<NavegacionProyectos>().Escenas.Count);
         Regex sinIds = new Regex(@"\|\d+¿");
         Assert.Equal(sinIds.Replace(original, "|"), sinIds.Replace(File.ReadAllText(parametros), "|"));
+    }
+
+    [Fact]
+    public void ExportarEscenasSinPuntosLasSubeTodas()
+    {
+        Datos.Casa(Proyectos);
+        ArrancarServicio();
+        Iniciar();
+        AbrirOffline("Oficina");
+        Ordenes("llamar ExportarEscenaOnline");
+        Hasta(() => File.ReadAllText(Servicio("escenas.txt")).Contains("¿Despacho¿"));
+        Ordenes("fotogramas 5");
+        string id = File.ReadAllText(Servicio("proyectos.txt")).Split('|').Single(p => p.Contains("Oficina")).Split('¿')[0];
+        Assert.Contains("¿Entrada¿" + id + "¿0,0,0|", File.ReadAllText(Servicio("escenas.txt")));
+        Assert.Contains("¿Pasillo¿" + id + "¿0,0,0|", File.ReadAllText(Servicio("escenas.txt")));
+        Assert.Equal(3, File.ReadAllText(Servicio("puntos.txt")).Split('|', StringSplitOptions.RemoveEmptyEntries).Length);
     }
 
     [Fact]

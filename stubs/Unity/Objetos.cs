@@ -83,7 +83,6 @@ namespace UnityEngine
             GameObject copia = new GameObject(name) { activo = activo };
             copia.componentes.Clear();
             foreach (Component c in componentes) copia.Agregar(c.Clonar());
-            copia.transform.hijos.Clear();
             copia.transform.padre = null;
             copia.transform.SetParent(padre);
             foreach (Transform hijo in transform.hijos) hijo.gameObject.Copiar(copia.transform);
