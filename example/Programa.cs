@@ -25,7 +25,12 @@ public static class Programa {
 		Anfitrion anfitrion = new Anfitrion (servicio);
 		string linea;
 		while (!salir && (linea = Console.ReadLine ()) != null) {
-			anfitrion.Ejecutar (linea);
+			//Una orden mal escrita se muestra y la sesión sigue
+			try {
+				anfitrion.Ejecutar (linea);
+			} catch (Exception e) {
+				Motor.Imprimir (e);
+			}
 		}
 	}
 }
