@@ -41,7 +41,9 @@ public class PruebasOnline : Prueba
     {
         Datos.Casa(Proyectos);
         Iniciar();
-        Ordenes("fotogramas 5", "llamar AbrirProyectoOnline", "fotogramas 8", "tocar 100 100");
+        Ordenes("llamar AbrirProyectoOnline");
+        Hasta(() => D.PanelProyectosOnline.activeSelf);
+        Ordenes("tocar 100 100");
         Assert.Empty(Hijos("PanelProyectosOnline"));
         Assert.DoesNotContain("Exception", Salida());
         Ordenes("llamar VisualizarProyectosOffline");
