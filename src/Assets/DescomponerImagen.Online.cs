@@ -132,6 +132,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 			}
 			texto += navegacion.Escenas [e].name + ";" + navegacion.Rotacion [e];
 			foreach (Transform esfera in navegacion.Escenas [e].transform) {
+				//El último: PuntosEscena guarda también los puntos de los proyectos abiertos antes
 				PuntosCaliente p = PuntosEscena.Last (x => x.nombre == esfera.name && x.escena == navegacion.Escenas [e].name);
 				texto += "|" + string.Join ("¿", p.id, p.nombre, p.color.r + "," + p.color.g + "," + p.color.b + "," + p.color.a,
 					p.Posicion.x + "," + p.Posicion.y + "," + p.Posicion.z, p.escena, p.Accion.nombre, p.Accion.ruta, p.titulo, p.descripcion,
