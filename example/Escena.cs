@@ -71,7 +71,9 @@ public static class Escena {
 		cerrarSesion.GetComponent<Button> ().interactable = false;
 		d.CerrarSesion = Texto ("Texto", cerrarSesion);
 		UI ("DropIdioma", d.PanelExpImp, true, typeof(Dropdown));
-		d.Acercade = Texto ("Texto", UI ("AcercaDe", d.PanelExpImp, true, typeof(Button)));
+		GameObject acercaDe = UI ("AcercaDe", d.PanelExpImp, true, typeof(Button));
+		d.Acercade = Texto ("Texto", acercaDe);
+		acercaDe.GetComponent<Button> ().onClick.AddListener (() => d.PanelAcercaDe.SetActive (true));
 		d.Salir = Texto ("Texto", UI ("Salir", d.PanelExpImp, true, typeof(Button)));
 		UI ("InputNombreProyecto", overlay, true, typeof(InputField));
 
@@ -82,7 +84,9 @@ public static class Escena {
 		d.PanelAcercaDe = UI ("PanelAcercaDe", overlay, false);
 		d.AboutText = Texto ("AboutText", d.PanelAcercaDe);
 		d.About2Text = Texto ("About2Text", d.PanelAcercaDe);
-		d.Aceptar2Text = Texto ("Texto", UI ("Aceptar", d.PanelAcercaDe, true, typeof(Button)));
+		GameObject aceptarAcercaDe = UI ("Aceptar", d.PanelAcercaDe, true, typeof(Button));
+		d.Aceptar2Text = Texto ("Texto", aceptarAcercaDe);
+		aceptarAcercaDe.GetComponent<Button> ().onClick.AddListener (() => d.PanelAcercaDe.SetActive (false));
 		d.PanelLogin = UI ("PanelLogin", overlay, false);
 		d.NombreUsuario = Texto ("Placeholder", UI ("LogearUsuario", d.PanelLogin, true, typeof(InputField)));
 		d.Contra = Texto ("Placeholder", UI ("LogearPass", d.PanelLogin, true, typeof(InputField)));
@@ -122,6 +126,8 @@ public static class Escena {
 		d.Fuentes = new string[] { "Arial", "Comic", "Segoe", "Stencil", "Times" }.Select (n => new Font { name = n }).ToArray ();
 		d.Iconos = new string[] { "IconoArchivo", "IconoHabitacion", "IconoLink", "IconoEntorno", "IconoInformacion" }.Select (n => new Texture2D (64, 64) { name = n }).ToArray ();
 		d.MatCub = new Material ("MatCub");
+		//La escena guarda los textos en español: los que CambiarIdioma escribe con DropIdioma en 0
+		d.CambiarIdioma ();
 		return d;
 	}
 }

@@ -16,9 +16,12 @@ public class PruebasInterfaz : Prueba
     [Fact]
     public void IdiomaEscribeLosTextosInglesesYVuelveAlEspanol()
     {
-        Ordenes("elegir DropIdioma 1", "llamar CambiarIdioma");
+        Assert.Equal("Acerca de", Texto("AcercaDe"));
+        Ordenes("elegir DropIdioma 1", "llamar CambiarIdioma", "clic AcercaDe");
         Assert.Equal(("Log out", "Search...", "Accept"), (D.CerrarSesion.text, D.HolderBuscador.text, D.Aceptar3Text.text));
-        Assert.StartsWith("Zentrix Home VR Player v1.04.01 \n\nThis application", D.AboutText.text);
+        Assert.StartsWith("Zentrix Home VR Player v1.04.01 \n\nThis application", Texto("PanelAcercaDe/AboutText"));
+        Ordenes("clic PanelAcercaDe/Aceptar");
+        Assert.False(D.PanelAcercaDe.activeSelf);
         Ordenes("llamar VisualizarProyectosOffline", "clic BPCasa/Borrar");
         Assert.Equal("Do you want to delete the project  Casa ?", Texto("TextoBorrado"));
 
