@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using Microsoft.AspNetCore.Builder;
@@ -18,6 +19,7 @@ public abstract class Prueba : IDisposable
     protected DescomponerImagen D => A.Reproductor;
     readonly StringWriter salida = new StringWriter();
     readonly TextWriter consola = Console.Out, errores = Console.Error;
+    readonly CultureInfo cultura = CultureInfo.CurrentCulture;
     WebApplication servicio;
 
     protected Prueba()
@@ -86,6 +88,7 @@ public abstract class Prueba : IDisposable
     {
         Console.SetOut(consola);
         Console.SetError(errores);
+        CultureInfo.CurrentCulture = cultura;
         servicio?.StopAsync().Wait();
         Directory.Delete(Carpeta, true);
     }
@@ -152,7 +155,7 @@ public static class Datos
         File.WriteAllText(Path.Combine(carpeta, "proyectos.txt"), "1¿Museo¿1¿1¿1¿ana¿clave¿C1¿4¿1¿Pintura Óleo|2¿Taller¿1¿0¿1¿luis¿otra¿C2¿5¿2¿motores|");
         File.WriteAllText(Path.Combine(carpeta, "escenas.txt"), "1¿Sala¿1¿0,0,0|2¿Patio¿1¿0,90,0|3¿Nave¿2¿0,0,0|");
         File.WriteAllText(Path.Combine(carpeta, "puntos.txt"), PuntoOnline(1, "M1", 1, "0,0,50", "Ir a otra habitacion", "Patio") + "|" +
-            PuntoOnline(2, "M2", 1, "0,10,50", "Abrir Archivo", archivo) + "|" + PuntoOnline(3, "M3", 2, "50,0,0", "Información", "") + "|");
+            PuntoOnline(2, "M2", 1, "0,10,50", "Abrir Archivo", archivo) + "|" + PuntoOnline(3, "M3", 2, "50,0.5,0", "Información", "") + "|");
         Escena(Path.Combine(carpeta, "1", "Sala"), 30);
         Escena(Path.Combine(carpeta, "1", "Patio"), 60);
         Escena(Path.Combine(carpeta, "2", "Nave"), 90);

@@ -14,10 +14,11 @@ public class PruebasOffline : Prueba
     [Fact]
     public void ListaOfflineMuestraCadaProyectoConCarpetaConSuIconoYSuLogoAjustado()
     {
-        File.AppendAllText(Path.Combine(Proyectos, "Proyectos.txt"), ",Fantasma");
+        Directory.CreateDirectory(Path.Combine(Proyectos, "Casa Grande"));
+        File.WriteAllText(Path.Combine(Proyectos, "Proyectos.txt"), "Casa Grande,Casa,Oficina,Fantasma");
         Ordenes("llamar VisualizarProyectosOffline");
 
-        Assert.Equal(new[] { "BPCasa", "BPOficina" }, Hijos("PanelProyectosOnline"));
+        Assert.Equal(new[] { "BPCasa Grande", "BPCasa", "BPOficina" }, Hijos("PanelProyectosOnline"));
         Assert.Equal(256, Objeto("BPCasa/Boton").GetComponent<Image>().sprite.rect.width);
         RectTransform logo = (RectTransform)Objeto("BPCasa/Logo").transform;
         Assert.Equal((130f, 50f), (logo.sizeDelta.x, logo.sizeDelta.y));

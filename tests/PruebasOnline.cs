@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -124,6 +125,8 @@ public class PruebasOnline : Prueba
     [Fact]
     public void DescargarUnProyectoLoGuardaLoAbreYLuegoSeAbreOffline()
     {
+        //Un dispositivo con la coma decimal lee los números del servicio, que llevan punto
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
         ArrancarServicio();
         Iniciar();
         DescargarMuseo();
@@ -138,6 +141,7 @@ public class PruebasOnline : Prueba
         Assert.Equal(new[] { "BPMuseo" }, Hijos("PanelProyectosOnline"));
         Ordenes("clic BPMuseo/Boton", "fotogramas 32", "llamar SiguienteEscenas");
         Assert.Equal(new[] { "M3" }, Hijos("Patio"));
+        Assert.Equal(new Vector3(50, 0.5f, 0), Objeto("Patio/M3").transform.position);
     }
 
     [Fact]
@@ -153,6 +157,15 @@ public class PruebasOnline : Prueba
         Assert.Equal("Archivo almacenado en la carpeta interna de descarga", Texto("TextoDescarga"));
         Assert.True(D.BotonAceptar.activeSelf);
         Assert.Contains("OpenURL: " + guardado, Salida());
+
+        //Si la descarga falla no se guarda ni se abre nada
+        File.Delete(guardado);
+        File.Delete(Servicio("1", "Sala", "3.jpg"));
+        Ordenes("clic ObjetoAccion");
+        Hasta(() => D.BotonAceptar.activeSelf);
+        Assert.False(File.Exists(guardado));
+        Assert.Contains("404", Texto("TextoDescarga"));
+        Assert.DoesNotContain("OpenURL", Salida());
     }
 
     [Fact]

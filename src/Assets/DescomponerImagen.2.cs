@@ -60,7 +60,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 		for (; MostrarDirectorio < Projects.Length; MostrarDirectorio++) {
 
 			//Buscamos si existe la carpeta con el nombre del proyecto
-			if (System.IO.Directory.Exists ("/storage/emulated/0/Download/DALTANO Software/" + Projects [MostrarDirectorio]) && !ProyectosCreados.Contains(Projects [MostrarDirectorio])) {
+			if (System.IO.Directory.Exists ("/storage/emulated/0/Download/DALTANO Software/" + Projects [MostrarDirectorio]) && !(ProyectosCreados + ",").Contains("," + Projects [MostrarDirectorio] + ",")) {
 
 					//Creamos el botón
 					GameObject NuevoProyecto = Instantiate (Boton2);
@@ -130,8 +130,8 @@ public partial class DescomponerImagen : MonoBehaviour {
 									//Default position of logo
 										hijo.GetComponent<RectTransform> ().anchoredPosition = new Vector2(-65, -1 * (texture.height * PorcentajeTamaño) / 2);
 										}
-									} else if (texture.height * PorcentajeTamaño > 75) {
-										PorcentajeTamaño = 75 / texture.height;
+									} else if (texture.height > 75) {
+										PorcentajeTamaño = 75f / texture.height;
 
 										//Default size of logo
 										hijo.GetComponent<RectTransform> ().sizeDelta = new Vector2 (texture.width * PorcentajeTamaño, 75);
@@ -157,7 +157,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 					PanelProyectosOnline.GetComponent<GridLayoutGroup> ().cellSize = new Vector2 ((GameObject.Find ("Overlay Canvas").GetComponent<RectTransform> ().rect.width - 150) / 5, (GameObject.Find ("Overlay Canvas").GetComponent<RectTransform> ().rect.width - 150) / 5);
 
 						//We verify if the exists in device the logo or icon search in the folder and show it here
-				}else if(System.IO.Directory.Exists(Application.persistentDataPath + "/../../" + Projects[MostrarDirectorio]) && !ProyectosCreados.Contains(Projects[MostrarDirectorio]) && Projects[MostrarDirectorio] != string.Empty){
+				}else if(System.IO.Directory.Exists(Application.persistentDataPath + "/../../" + Projects[MostrarDirectorio]) && !(ProyectosCreados + ",").Contains("," + Projects[MostrarDirectorio] + ",") && Projects[MostrarDirectorio] != string.Empty){
 
 					//Creamos el botón
 					GameObject NuevoProyecto = Instantiate (Boton2);
@@ -227,8 +227,8 @@ public partial class DescomponerImagen : MonoBehaviour {
 										//Default position of logo
 										hijo.GetComponent<RectTransform> ().anchoredPosition = new Vector2(-65, -1 * (texture.height * PorcentajeTamaño) / 2);
 									}
-								} else if (texture.height * PorcentajeTamaño > 75) {
-									PorcentajeTamaño = 75 / texture.height;
+								} else if (texture.height > 75) {
+									PorcentajeTamaño = 75f / texture.height;
 
 									//Default size of logo
 									hijo.GetComponent<RectTransform> ().sizeDelta = new Vector2 (texture.width * PorcentajeTamaño, 75);
@@ -679,7 +679,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 
 				//Destruimos objeto por objeto
 				for (int k = 0; k < Mantenerse.Count; k++) {
-					Destroy (Mantenerse [k]);
+					DestroyImmediate (Mantenerse [k]);
 				}
 					
 				//Removemos los elementos borrados

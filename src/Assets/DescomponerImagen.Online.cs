@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -20,6 +21,11 @@ public partial class DescomponerImagen : MonoBehaviour {
 			}
 		}
 		return registros;
+	}
+
+	//Une los campos con el punto decimal, sea cual sea el idioma del dispositivo
+	static string Unir(string separador, params object[] campos){
+		return string.Join (separador, campos.Select (c => System.Convert.ToString (c, CultureInfo.InvariantCulture)));
 	}
 
 	IEnumerator obtenerUsuariosOnline(){
@@ -134,8 +140,8 @@ public partial class DescomponerImagen : MonoBehaviour {
 			foreach (Transform esfera in navegacion.Escenas [e].transform) {
 				//El último: PuntosEscena guarda también los puntos de los proyectos abiertos antes
 				PuntosCaliente p = PuntosEscena.Last (x => x.nombre == esfera.name && x.escena == navegacion.Escenas [e].name);
-				texto += "|" + string.Join ("¿", p.id, p.nombre, p.color.r + "," + p.color.g + "," + p.color.b + "," + p.color.a,
-					p.Posicion.x + "," + p.Posicion.y + "," + p.Posicion.z, p.escena, p.Accion.nombre, p.Accion.ruta, p.titulo, p.descripcion,
+				texto += "|" + Unir ("¿", p.id, p.nombre, Unir (",", p.color.r, p.color.g, p.color.b, p.color.a),
+					Unir (",", p.Posicion.x, p.Posicion.y, p.Posicion.z), p.escena, p.Accion.nombre, p.Accion.ruta, p.titulo, p.descripcion,
 					p.Posx, p.Posy, p.Posz, p.VisualizarNombre, p.fuenteNombre, p.tamanoFuente, p.ColorRNombre, p.ColorGNombre, p.ColorBNombre,
 					p.PosxD, p.PosyD, p.PoszD, p.VisualizarDescrip, p.fuenteDescripcion, p.tamanoDescripcion, p.ColorRDescrip, p.ColorGDescrip, p.ColorBDescrip);
 			}
@@ -179,7 +185,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 		} else {
 			if (ContarPuntosOnlineExp <= maxPuntos) {
 				PuntosCaliente p = PuntosEscena [indicePunto + ContarPuntosOnlineExp - 1];
-				formulario.AddField ("fila", string.Join ("¿", p.nombre, p.color.r, p.color.g, p.color.b, p.color.a, p.Posicion.x, p.Posicion.y, p.Posicion.z,
+				formulario.AddField ("fila", Unir ("¿", p.nombre, p.color.r, p.color.g, p.color.b, p.color.a, p.Posicion.x, p.Posicion.y, p.Posicion.z,
 					p.Accion.nombre, p.Accion.ruta, p.titulo, p.descripcion, IndiceEscenas, p.Posx, p.Posy, p.Posz, p.VisualizarNombre, p.fuenteNombre,
 					p.tamanoFuente, p.ColorRNombre, p.ColorGNombre, p.ColorBNombre, p.VisualizarDescrip, p.fuenteDescripcion, p.tamanoDescripcion,
 					p.ColorRDescrip, p.ColorGDescrip, p.ColorBDescrip, p.PosxD, p.PosyD, p.PoszD));
@@ -218,6 +224,14 @@ public partial class DescomponerImagen : MonoBehaviour {
 			string[] partes = DescargandoArchivo.Split ('-');
 			GameObject.Find ("TextoDescarga").GetComponent<Text> ().text = partes [0] + " " + archivo + " " + partes [2];
 			yield return DescargaArchivo;
+
+			//Si la descarga falla se dice el error y no se guarda ni se abre nada
+			if (DescargaArchivo.error != null) {
+				GameObject.Find ("TextoDescarga").GetComponent<Text> ().text = DescargaArchivo.error;
+				BotonAceptar.SetActive (true);
+				DescargaArchivo = null;
+				yield break;
+			}
 
 			string destino;
 			if (Directory.Exists ("/storage/emulated/0/Download")) {

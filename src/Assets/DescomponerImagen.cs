@@ -65,6 +65,14 @@ public partial class DescomponerImagen : MonoBehaviour
 
                             string[] arr2 = UltimoProyecto.Split(',');
                             int UPP = 0;
+                            for (int y = 0; y < arr2.Length; y++)
+                            {
+                                if (arr2[y] == arr[i])
+                                {
+                                    UPP = 1;
+                                    break;
+                                }
+                            }
                             string Nombrecarpeta = arr1[2];
 
                             if (ProyectoActual == 1 || ProyectoActual2 == 1)
@@ -146,9 +154,9 @@ public partial class DescomponerImagen : MonoBehaviour
                                                 }
                                                 else
                                                 {
-                                                    if (LogosIMG[y].height * overflow > 75)
+                                                    if (LogosIMG[y].height > 75)
                                                     {
-                                                        overflow = 75 / LogosIMG[y].height;
+                                                        overflow = 75 / (float)LogosIMG[y].height;
                                                         AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[y].width * overflow, 75);
                                                         AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (LogosIMG[y].width * overflow), -75);
                                                     }
@@ -266,9 +274,9 @@ public partial class DescomponerImagen : MonoBehaviour
                         }
                         else
                         {
-                            if (Imagen.height * overflow > 75)
+                            if (Imagen.height > 75)
                             {
-                                overflow = 75 / Imagen.height;
+                                overflow = 75 / (float)Imagen.height;
                                 AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * overflow, 75);
                                 AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * overflow) / 2, -35);
                             }
@@ -302,9 +310,9 @@ public partial class DescomponerImagen : MonoBehaviour
                         }
                         else
                         {
-                            if (Imagen.height * overflow > 75)
+                            if (Imagen.height > 75)
                             {
-                                overflow = 75 / Imagen.height;
+                                overflow = 75 / (float)Imagen.height;
                                 AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * overflow, 75);
                                 AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * overflow) / 2, -35);
                             }

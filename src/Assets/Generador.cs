@@ -1,6 +1,7 @@
 #define UNITY_CARDBOARD
 
 using System;
+using System.Globalization;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
@@ -159,9 +160,9 @@ public partial class DescomponerImagen : MonoBehaviour {
 									child.GetComponent<RectTransform>().anchoredPosition=new Vector2(-130,((-1)*((LogosIMG[j].height * anchoX)/1)));
 									}
 								}
-								else if(LogosIMG[j].height * anchoX > 75)
+								else if(LogosIMG[j].height > 75)
 								{
-									anchoX =75/LogosIMG[j].height;
+									anchoX =75/(float)LogosIMG[j].height;
 									child.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[j].width * anchoX,75);
 									child.GetComponent<RectTransform>().anchoredPosition=new Vector2(((-1)*((LogosIMG[j].width * anchoX)/1)),-75);
 								}
@@ -299,19 +300,24 @@ public partial class DescomponerImagen : MonoBehaviour {
 						}
 						File.WriteAllBytes ("/storage/emulated/0/Download/DALTANO Software/"+RegistrosProyectos [1] [SelProyecto]+"/"+DesEscenaOnline[ContarEscenasOnline] + "/" + (contarImagenes-1).ToString () + ".jpg", IMGObtenida.EncodeToJPG ());
 					}
-					string textoArch = File.ReadAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt");
-					string[] proyectos = textoArch.Split(','); 
-					int cP =0;
-					for (int j = 0; j < proyectos.Length; j++) {
-						if(proyectos[j]==RegistrosProyectos[1][SelProyecto])
-						{
-							cP = 1;
-							break;
-						}
-					}
-					if(cP == 0)
+					if(File.Exists ("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt"))
 					{
-						File.WriteAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt", textoArch + "," + RegistrosProyectos [1] [SelProyecto]);
+						string textoArch = File.ReadAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt");
+						string[] proyectos = textoArch.Split(','); 
+						int cP =0;
+						for (int j = 0; j < proyectos.Length; j++) {
+							if(proyectos[j]==RegistrosProyectos[1][SelProyecto])
+							{
+								cP = 1;
+								break;
+							}
+						}
+						if(cP == 0)
+						{
+							File.WriteAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt", textoArch + "," + RegistrosProyectos [1] [SelProyecto]);
+						}
+					}else{
+						File.WriteAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt", RegistrosProyectos [1] [SelProyecto]);
 					}
 					DestroyImmediate (Descargar.texture);
 					DestroyImmediate (IMGObtenida);
@@ -546,7 +552,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 						escenaCargada [p].SetActive (true);
 
 						string[] rotar = Camera.main.GetComponent<NavegacionProyectos> ().Rotacion [p].Split (',');
-						GameObject.Find("FPSController").GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().Mirar(float.Parse(rotar[0]),float.Parse(rotar[1]),float.Parse(rotar[2]));
+						GameObject.Find("FPSController").GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().Mirar(float.Parse(rotar[0], CultureInfo.InvariantCulture),float.Parse(rotar[1], CultureInfo.InvariantCulture),float.Parse(rotar[2], CultureInfo.InvariantCulture));
 					} else {
 						escenaCargada [p].SetActive (false);
 					}
@@ -571,37 +577,37 @@ public partial class DescomponerImagen : MonoBehaviour {
 							}
 							c4.transform.SetParent (escenaCargada [p].transform);
 							c4.name = RegistrosPuntosCalientes [1] [i];
-							c4.GetComponent<MeshRenderer> ().materials [0].color = new Color (float.Parse (RegistrosPuntosCalientes [2] [i]), float.Parse (RegistrosPuntosCalientes [3] [i]), float.Parse (RegistrosPuntosCalientes [4] [i]), float.Parse (RegistrosPuntosCalientes [5] [i]));
-							c4.transform.position = new Vector3 (float.Parse (RegistrosPuntosCalientes [6] [i]), float.Parse (RegistrosPuntosCalientes [7] [i]), float.Parse (RegistrosPuntosCalientes [8] [i]));
+							c4.GetComponent<MeshRenderer> ().materials [0].color = new Color (float.Parse (RegistrosPuntosCalientes [2] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [3] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [4] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [5] [i], CultureInfo.InvariantCulture));
+							c4.transform.position = new Vector3 (float.Parse (RegistrosPuntosCalientes [6] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [7] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [8] [i], CultureInfo.InvariantCulture));
 							c4.transform.LookAt (Camera.main.transform);
 							PuntosCaliente PuntoAlmacenado=new PuntosCaliente();
-							PuntoAlmacenado.color = new Color(float.Parse (RegistrosPuntosCalientes [2] [i]), float.Parse (RegistrosPuntosCalientes [3] [i]), float.Parse (RegistrosPuntosCalientes [4] [i]), float.Parse (RegistrosPuntosCalientes [5] [i]));
+							PuntoAlmacenado.color = new Color(float.Parse (RegistrosPuntosCalientes [2] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [3] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [4] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [5] [i], CultureInfo.InvariantCulture));
 							PuntoAlmacenado.Accion = new TipoAccion();
 							PuntoAlmacenado.id = int.Parse(RegistrosPuntosCalientes[0][i]);
 							PuntoAlmacenado.Accion.nombre = RegistrosPuntosCalientes[9][i];
 							PuntoAlmacenado.Accion.ruta = RegistrosPuntosCalientes[10][i];
 							PuntoAlmacenado.titulo = RegistrosPuntosCalientes[11][i];
 							PuntoAlmacenado.descripcion = RegistrosPuntosCalientes [12] [i];
-							PuntoAlmacenado.Posx = float.Parse (RegistrosPuntosCalientes [14] [i]);
-							PuntoAlmacenado.Posy = float.Parse (RegistrosPuntosCalientes [15] [i]);
-							PuntoAlmacenado.Posz = float.Parse (RegistrosPuntosCalientes [16] [i]);
+							PuntoAlmacenado.Posx = float.Parse (RegistrosPuntosCalientes [14] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.Posy = float.Parse (RegistrosPuntosCalientes [15] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.Posz = float.Parse (RegistrosPuntosCalientes [16] [i], CultureInfo.InvariantCulture);
 							PuntoAlmacenado.VisualizarNombre = int.Parse(RegistrosPuntosCalientes [17] [i]);
 							PuntoAlmacenado.fuenteNombre = RegistrosPuntosCalientes [18] [i];
 							PuntoAlmacenado.tamanoFuente = int.Parse(RegistrosPuntosCalientes [19] [i]);
-							PuntoAlmacenado.ColorRNombre = float.Parse(RegistrosPuntosCalientes [20] [i]);
-							PuntoAlmacenado.ColorGNombre = float.Parse(RegistrosPuntosCalientes [21] [i]);
-							PuntoAlmacenado.ColorBNombre = float.Parse(RegistrosPuntosCalientes [22] [i]);
+							PuntoAlmacenado.ColorRNombre = float.Parse(RegistrosPuntosCalientes [20] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.ColorGNombre = float.Parse(RegistrosPuntosCalientes [21] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.ColorBNombre = float.Parse(RegistrosPuntosCalientes [22] [i], CultureInfo.InvariantCulture);
 							PuntoAlmacenado.VisualizarDescrip = int.Parse(RegistrosPuntosCalientes [23] [i]);
 							PuntoAlmacenado.fuenteDescripcion = RegistrosPuntosCalientes [24] [i];
 							PuntoAlmacenado.tamanoDescripcion = int.Parse(RegistrosPuntosCalientes [25] [i]);
-							PuntoAlmacenado.ColorRDescrip = float.Parse(RegistrosPuntosCalientes [26] [i]);
-							PuntoAlmacenado.ColorGDescrip = float.Parse(RegistrosPuntosCalientes [27] [i]);
-							PuntoAlmacenado.ColorBDescrip = float.Parse(RegistrosPuntosCalientes [28] [i]);
-							PuntoAlmacenado.PosxD = float.Parse (RegistrosPuntosCalientes [29] [i]);
-							PuntoAlmacenado.PosyD = float.Parse (RegistrosPuntosCalientes [30] [i]);
-							PuntoAlmacenado.PoszD = float.Parse (RegistrosPuntosCalientes [31] [i]);
+							PuntoAlmacenado.ColorRDescrip = float.Parse(RegistrosPuntosCalientes [26] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.ColorGDescrip = float.Parse(RegistrosPuntosCalientes [27] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.ColorBDescrip = float.Parse(RegistrosPuntosCalientes [28] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.PosxD = float.Parse (RegistrosPuntosCalientes [29] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.PosyD = float.Parse (RegistrosPuntosCalientes [30] [i], CultureInfo.InvariantCulture);
+							PuntoAlmacenado.PoszD = float.Parse (RegistrosPuntosCalientes [31] [i], CultureInfo.InvariantCulture);
 							PuntoAlmacenado.escena = rutas [p];
-							PuntoAlmacenado.Posicion = new Vector3 (float.Parse (RegistrosPuntosCalientes [6] [i]), float.Parse (RegistrosPuntosCalientes [7] [i]), float.Parse (RegistrosPuntosCalientes [8] [i]));
+							PuntoAlmacenado.Posicion = new Vector3 (float.Parse (RegistrosPuntosCalientes [6] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [7] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [8] [i], CultureInfo.InvariantCulture));
 							PuntoAlmacenado.nombre = RegistrosPuntosCalientes [1] [i];
 							PuntosEscena.Add (PuntoAlmacenado);
 							NumPuntos++;

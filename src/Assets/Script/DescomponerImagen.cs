@@ -40,7 +40,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 	public void cerrarSesion()
 	{
 		GameObject.Find("CerrarSesion").GetComponent<Button>().interactable = false;
-			GameObject.Find("CerrarSesion").GetComponent<Image>().color = new Color(GameObject.Find("CerrarSesion").GetComponent<Image>().color.r, GameObject.Find("CerrarSesion").GetComponent<Image>().color.g, GameObject.Find("CerrarSesion").GetComponent<Image>().color.b, 42f);
+			GameObject.Find("CerrarSesion").GetComponent<Image>().color = new Color(GameObject.Find("CerrarSesion").GetComponent<Image>().color.r, GameObject.Find("CerrarSesion").GetComponent<Image>().color.g, GameObject.Find("CerrarSesion").GetComponent<Image>().color.b, 42f / 255f);
 			
 
 		PanelAcercaDe.SetActive(false);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 using UnityEngine;
@@ -210,7 +211,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 
                         string[] posRot = escenaOPunto[1].Split(',');
 
-                        GameObject.Find("FPSController").GetComponent<FirstPersonController>().Mirar(float.Parse(posRot[0]), float.Parse(posRot[1]), float.Parse(posRot[2]));
+                        GameObject.Find("FPSController").GetComponent<FirstPersonController>().Mirar(float.Parse(posRot[0], CultureInfo.InvariantCulture), float.Parse(posRot[1], CultureInfo.InvariantCulture), float.Parse(posRot[2], CultureInfo.InvariantCulture));
                     imagenPrimeraCargada = 1;
                 }
                 else
@@ -253,49 +254,49 @@ public partial class DescomponerImagen : MonoBehaviour {
 
                         String[] Colores = CaracteristicasPC[2].Split(',');
 
-                    esfera.GetComponent<MeshRenderer>().materials[0].color = new Color(float.Parse(Colores[0]), float.Parse(Colores[1]), float.Parse(Colores[2]), float.Parse(Colores[3]));
+                    esfera.GetComponent<MeshRenderer>().materials[0].color = new Color(float.Parse(Colores[0], CultureInfo.InvariantCulture), float.Parse(Colores[1], CultureInfo.InvariantCulture), float.Parse(Colores[2], CultureInfo.InvariantCulture), float.Parse(Colores[3], CultureInfo.InvariantCulture));
 
 
                         String[] Posiciones = CaracteristicasPC[3].Split(',');
 
-                        esfera.transform.position = new Vector3(float.Parse(Posiciones[0]), float.Parse(Posiciones[1]), float.Parse(Posiciones[2]));
+                        esfera.transform.position = new Vector3(float.Parse(Posiciones[0], CultureInfo.InvariantCulture), float.Parse(Posiciones[1], CultureInfo.InvariantCulture), float.Parse(Posiciones[2], CultureInfo.InvariantCulture));
 
                         esfera.transform.LookAt(Camera.main.transform);
 
                         PuntosCaliente Auxiliar = new PuntosCaliente();
-                        Auxiliar.color = new Color(float.Parse(Colores[0]), float.Parse(Colores[1]), float.Parse(Colores[2]), float.Parse(Colores[3]));
+                        Auxiliar.color = new Color(float.Parse(Colores[0], CultureInfo.InvariantCulture), float.Parse(Colores[1], CultureInfo.InvariantCulture), float.Parse(Colores[2], CultureInfo.InvariantCulture), float.Parse(Colores[3], CultureInfo.InvariantCulture));
                         Auxiliar.Accion = new TipoAccion();
                         Auxiliar.id = int.Parse(CaracteristicasPC[0]);
                         Auxiliar.Accion.nombre = CaracteristicasPC[5];
                         Auxiliar.Accion.ruta = CaracteristicasPC[6];
                         Auxiliar.titulo = CaracteristicasPC[7];
                         Auxiliar.descripcion = CaracteristicasPC[8];
-                        Auxiliar.Posx = float.Parse(CaracteristicasPC[9]);
-                        Auxiliar.Posy = float.Parse(CaracteristicasPC[10]);
-                        Auxiliar.Posz = float.Parse(CaracteristicasPC[11]);
+                        Auxiliar.Posx = float.Parse(CaracteristicasPC[9], CultureInfo.InvariantCulture);
+                        Auxiliar.Posy = float.Parse(CaracteristicasPC[10], CultureInfo.InvariantCulture);
+                        Auxiliar.Posz = float.Parse(CaracteristicasPC[11], CultureInfo.InvariantCulture);
 
                         Auxiliar.VisualizarNombre = int.Parse(CaracteristicasPC[12]);
 
                         Auxiliar.fuenteNombre = CaracteristicasPC[13];
                         Auxiliar.tamanoFuente = int.Parse(CaracteristicasPC[14]);
-                        Auxiliar.ColorRNombre = float.Parse(CaracteristicasPC[15]);
-                        Auxiliar.ColorGNombre = float.Parse(CaracteristicasPC[16]);
-                        Auxiliar.ColorBNombre = float.Parse(CaracteristicasPC[17]);
+                        Auxiliar.ColorRNombre = float.Parse(CaracteristicasPC[15], CultureInfo.InvariantCulture);
+                        Auxiliar.ColorGNombre = float.Parse(CaracteristicasPC[16], CultureInfo.InvariantCulture);
+                        Auxiliar.ColorBNombre = float.Parse(CaracteristicasPC[17], CultureInfo.InvariantCulture);
 
-                        Auxiliar.PosxD = float.Parse(CaracteristicasPC[18]);
-                        Auxiliar.PosyD = float.Parse(CaracteristicasPC[19]);
-                        Auxiliar.PoszD = float.Parse(CaracteristicasPC[20]);
+                        Auxiliar.PosxD = float.Parse(CaracteristicasPC[18], CultureInfo.InvariantCulture);
+                        Auxiliar.PosyD = float.Parse(CaracteristicasPC[19], CultureInfo.InvariantCulture);
+                        Auxiliar.PoszD = float.Parse(CaracteristicasPC[20], CultureInfo.InvariantCulture);
 
                         Auxiliar.VisualizarDescrip = int.Parse(CaracteristicasPC[21]);
 
                         Auxiliar.fuenteDescripcion = CaracteristicasPC[22];
                         Auxiliar.tamanoDescripcion = int.Parse(CaracteristicasPC[23]);
-                        Auxiliar.ColorRDescrip = float.Parse(CaracteristicasPC[24]);
-                        Auxiliar.ColorGDescrip = float.Parse(CaracteristicasPC[25]);
-                        Auxiliar.ColorBDescrip = float.Parse(CaracteristicasPC[26]);
+                        Auxiliar.ColorRDescrip = float.Parse(CaracteristicasPC[24], CultureInfo.InvariantCulture);
+                        Auxiliar.ColorGDescrip = float.Parse(CaracteristicasPC[25], CultureInfo.InvariantCulture);
+                        Auxiliar.ColorBDescrip = float.Parse(CaracteristicasPC[26], CultureInfo.InvariantCulture);
 
                         Auxiliar.escena = escenaOPunto[0];
-                        Auxiliar.Posicion = new Vector3(float.Parse(Posiciones[0]), float.Parse(Posiciones[1]), float.Parse(Posiciones[2]));
+                        Auxiliar.Posicion = new Vector3(float.Parse(Posiciones[0], CultureInfo.InvariantCulture), float.Parse(Posiciones[1], CultureInfo.InvariantCulture), float.Parse(Posiciones[2], CultureInfo.InvariantCulture));
                         Auxiliar.nombre = CaracteristicasPC[1];
 
                         PuntosEscena.Add(Auxiliar);
@@ -370,7 +371,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				}
 				String[] DescomponerPos = Camera.main.GetComponent<NavegacionProyectos>().Rotacion[indEscena].Split(',');
 
-				GameObject.Find("FPSController").GetComponent<FirstPersonController>().Mirar(float.Parse( DescomponerPos[0]), float.Parse(DescomponerPos[1]), float.Parse(DescomponerPos[2]));
+				GameObject.Find("FPSController").GetComponent<FirstPersonController>().Mirar(float.Parse( DescomponerPos[0], CultureInfo.InvariantCulture), float.Parse(DescomponerPos[1], CultureInfo.InvariantCulture), float.Parse(DescomponerPos[2], CultureInfo.InvariantCulture));
 
 				SelEscena = Camera.main.GetComponent<NavegacionProyectos>().Escenas[indEscena];
 
