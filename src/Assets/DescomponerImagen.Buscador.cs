@@ -38,8 +38,7 @@ public partial class DescomponerImagen : MonoBehaviour
                     SelIndiceProyectos = int.Parse(arr1[0]);
                     if (arr1.Length > 2)
                     {
-                        string texto1 = arr1[2];
-                        if (texto1.Contains(GameObject.Find("InputBuscador").GetComponent<InputField>().text) || (arr[i]).Contains(GameObject.Find("InputBuscador").GetComponent<InputField>().text))
+                        if (arr1[2].Contains(GameObject.Find("InputBuscador").GetComponent<InputField>().text) || (arr[i]).Contains(GameObject.Find("InputBuscador").GetComponent<InputField>().text))
                         {
                             if (arr[i] != "" && !(UltimoProyecto + ",").Contains("," + arr[i] + ","))
                             {
@@ -64,20 +63,19 @@ public partial class DescomponerImagen : MonoBehaviour
                             int ProyectoActual2 = VerificarPalabras(arr1[2], GameObject.Find("InputBuscador").GetComponent<InputField>().text);
 
                             string[] arr2 = UltimoProyecto.Split(',');
-                            int UPP = 0;
+                            int YaMostrado = 0;
                             for (int y = 0; y < arr2.Length; y++)
                             {
                                 if (arr2[y] == arr[i])
                                 {
-                                    UPP = 1;
+                                    YaMostrado = 1;
                                     break;
                                 }
                             }
-                            string Nombrecarpeta = arr1[2];
 
                             if (ProyectoActual == 1 || ProyectoActual2 == 1)
                             {
-                                if (UPP != 1)
+                                if (YaMostrado != 1)
                                 {
                                     CargarOpciones(arr[i]);
                                     UltimoProyecto = UltimoProyecto + "," + arr[i];
@@ -97,12 +95,12 @@ public partial class DescomponerImagen : MonoBehaviour
                 int ProyectoActual2 = VerificarPalabras(RegistrosProyectos[10][i], GameObject.Find("InputBuscador").GetComponent<InputField>().text);
 
                 string[] arr = UltimoProyecto.Split(',');
-                int UPP = 0;
+                int YaMostrado = 0;
                 for (int y = 0; y < arr.Length; y++)
                 {
                     if (arr[y] == RegistrosProyectos[1][i])
                     {
-                        UPP = 1;
+                        YaMostrado = 1;
                         break;
                     }
                 }
@@ -110,14 +108,13 @@ public partial class DescomponerImagen : MonoBehaviour
                 {
                     if (ProyectoActual == 1 || ProyectoActual2 == 1)
                     {
-                        if (UPP != 1)
+                        if (YaMostrado != 1)
                         {
-                            GameObject Botonn = Instantiate(Boton);
-                            Botonn.name = "BP" + RegistrosProyectos[1][i];
-                            Botonn.transform.SetParent(PanelProyectosOnline.transform);
-                            Botonn.GetComponentInChildren<Text>().text = (RegistrosProyectos[1][i]);
-                            int Proyecto_Actual = i;
-                            AsignarPara(Proyecto_Actual, Botonn);
+                            GameObject NuevoProyecto = Instantiate(Boton);
+                            NuevoProyecto.name = "BP" + RegistrosProyectos[1][i];
+                            NuevoProyecto.transform.SetParent(PanelProyectosOnline.transform);
+                            NuevoProyecto.GetComponentInChildren<Text>().text = (RegistrosProyectos[1][i]);
+                            AsignarPara(i, NuevoProyecto);
                             UltimoProyecto = UltimoProyecto + "," + RegistrosProyectos[1][i];
                             for (int y = 0; y < IconosIMG.Count; y++)
                             {
@@ -125,40 +122,40 @@ public partial class DescomponerImagen : MonoBehaviour
                                 {
                                     if (IconosIMG[y].width != 8)
                                     {
-                                        foreach (Transform AAA in Botonn.transform)
+                                        foreach (Transform hijo in NuevoProyecto.transform)
                                         {
-                                            if (AAA.name == "Pulsar")
+                                            if (hijo.name == "Pulsar")
                                             {
-                                                AAA.GetComponent<Image>().sprite = Sprite.Create(IconosIMG[y], new Rect(0.0f, 0.0f, 256, 256), new Vector2(0, 0));
+                                                hijo.GetComponent<Image>().sprite = Sprite.Create(IconosIMG[y], new Rect(0.0f, 0.0f, 256, 256), new Vector2(0, 0));
                                             }
-                                            if (AAA.name == "Logo" && LogosIMG.Count > y)
+                                            if (hijo.name == "Logo" && LogosIMG.Count > y)
                                             {
-                                                AAA.GetComponent<Image>().sprite = Sprite.Create(LogosIMG[y], new Rect(0.0f, 0.0f, LogosIMG[y].width, LogosIMG[y].height), new Vector2(0, 0));
-                                                AAA.GetComponent<Image>().color = new Color(255, 255, 255, 255);
-                                                float overflow = 0;
+                                                hijo.GetComponent<Image>().sprite = Sprite.Create(LogosIMG[y], new Rect(0.0f, 0.0f, LogosIMG[y].width, LogosIMG[y].height), new Vector2(0, 0));
+                                                hijo.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+                                                float PorcentajeTamaño = 0;
 
                                                 if (LogosIMG[y].width > 130)
                                                 {
-                                                    overflow = 130 / (float)LogosIMG[y].width;
-                                                    if (LogosIMG[y].height * overflow > 75)
+                                                    PorcentajeTamaño = 130 / (float)LogosIMG[y].width;
+                                                    if (LogosIMG[y].height * PorcentajeTamaño > 75)
                                                     {
-                                                        overflow = 75 / (float)LogosIMG[y].height;
-                                                        AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[y].width * overflow, 75);
-                                                        AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (LogosIMG[y].width * overflow), -75);
+                                                        PorcentajeTamaño = 75 / (float)LogosIMG[y].height;
+                                                        hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[y].width * PorcentajeTamaño, 75);
+                                                        hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (LogosIMG[y].width * PorcentajeTamaño), -75);
                                                     }
                                                     else
                                                     {
-                                                        AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(130, LogosIMG[y].height * overflow);
-                                                        AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-130, -1 * (LogosIMG[y].height * overflow));
+                                                        hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(130, LogosIMG[y].height * PorcentajeTamaño);
+                                                        hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-130, -1 * (LogosIMG[y].height * PorcentajeTamaño));
                                                     }
                                                 }
                                                 else
                                                 {
                                                     if (LogosIMG[y].height > 75)
                                                     {
-                                                        overflow = 75 / (float)LogosIMG[y].height;
-                                                        AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[y].width * overflow, 75);
-                                                        AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (LogosIMG[y].width * overflow), -75);
+                                                        PorcentajeTamaño = 75 / (float)LogosIMG[y].height;
+                                                        hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[y].width * PorcentajeTamaño, 75);
+                                                        hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (LogosIMG[y].width * PorcentajeTamaño), -75);
                                                     }
                                                 }
                                             }
@@ -167,7 +164,7 @@ public partial class DescomponerImagen : MonoBehaviour
                                     }
                                 }
                             }
-                            Botonn.transform.localScale = new Vector3(1, 1, 1);
+                            NuevoProyecto.transform.localScale = new Vector3(1, 1, 1);
                             PanelProyectosOnline.GetComponent<GridLayoutGroup>().cellSize = new Vector2((GameObject.Find("Overlay Canvas").GetComponent<RectTransform>().rect.width - 150) / 5, (GameObject.Find("Overlay Canvas").GetComponent<RectTransform>().rect.width - 150) / 5);
                             j++;
                         }
@@ -188,14 +185,14 @@ public partial class DescomponerImagen : MonoBehaviour
 
     void CargarOpciones(string Proyecto)
     {
-        GameObject Botonn = Instantiate(Boton2);
-        Botonn.name = "BP" + Proyecto;
-        Botonn.transform.SetParent(PanelProyectosOnline.transform);
-        Botonn.GetComponentInChildren<Text>().text = (Proyecto);
+        GameObject NuevoProyecto = Instantiate(Boton2);
+        NuevoProyecto.name = "BP" + Proyecto;
+        NuevoProyecto.transform.SetParent(PanelProyectosOnline.transform);
+        NuevoProyecto.GetComponentInChildren<Text>().text = (Proyecto);
         
-        foreach (Transform AAA in Botonn.transform)
+        foreach (Transform hijo in NuevoProyecto.transform)
         {
-            if (AAA.name == "Boton")
+            if (hijo.name == "Boton")
             {
                 if (System.IO.Directory.Exists("/storage/emulated/0/Download/DALTANO Software"))
                 {
@@ -204,15 +201,15 @@ public partial class DescomponerImagen : MonoBehaviour
                         Texture2D Imagen = new Texture2D(2, 2);
                         Imagen.LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Proyecto + "/Icono.jpg"));
 
-                        foreach (Transform AAA1 in AAA.transform)
+                        foreach (Transform nieto in hijo.transform)
                         {
-                            if (AAA1.name == "Pulsar")
+                            if (nieto.name == "Pulsar")
                             {
-                                AAA1.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, 256, 256), new Vector2(0, 0));
+                                nieto.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, 256, 256), new Vector2(0, 0));
                             }
                         }
                     }
-                    AAA.GetComponentInChildren<Button>().onClick.AddListener(() =>
+                    hijo.GetComponentInChildren<Button>().onClick.AddListener(() =>
                     {
                         CargarProyectoOffline("/storage/emulated/0/Download/DALTANO Software/" + Proyecto + "/Parametros.txt");
                     });
@@ -224,28 +221,28 @@ public partial class DescomponerImagen : MonoBehaviour
                         Texture2D Imagen = new Texture2D(2, 2);
                         Imagen.LoadImage(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/../../" + Proyecto + "/Icono.jpg"));
 
-                        foreach (Transform AAA1 in AAA.transform)
+                        foreach (Transform nieto in hijo.transform)
                         {
-                            if (AAA1.name == "Pulsar")
+                            if (nieto.name == "Pulsar")
                             {
-                                AAA1.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, 256, 256), new Vector2(0, 0));
+                                nieto.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, 256, 256), new Vector2(0, 0));
                             }
                         }
                     }
-                    AAA.GetComponentInChildren<Button>().onClick.AddListener(() =>
+                    hijo.GetComponentInChildren<Button>().onClick.AddListener(() =>
                     {
                         CargarProyectoOffline(Application.persistentDataPath + "/../../" + Proyecto + "/Parametros.txt");
                     });
                 }
             }
-            if (AAA.name == "Borrar")
+            if (hijo.name == "Borrar")
             {
-                AAA.GetComponent<Button>().onClick.AddListener(() =>
+                hijo.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     MostrarPanelBorrar(Proyecto);
                 });
             }
-            if (AAA.name == "Logo")
+            if (hijo.name == "Logo")
             {
                 if (System.IO.Directory.Exists("/storage/emulated/0/Download/DALTANO Software"))
                 {
@@ -253,32 +250,32 @@ public partial class DescomponerImagen : MonoBehaviour
                     {
                         Texture2D Imagen = new Texture2D(2, 2);
                         Imagen.LoadImage(System.IO.File.ReadAllBytes("/storage/emulated/0/Download/DALTANO Software/" + Proyecto + "/Logo.png"));
-                        AAA.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, Imagen.width, Imagen.height), new Vector2(0, 0));
-                        AAA.GetComponent<Image>().color = new Color(255, 255, 255, 255);
-                        float overflow = 0;
+                        hijo.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, Imagen.width, Imagen.height), new Vector2(0, 0));
+                        hijo.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+                        float PorcentajeTamaño = 0;
 
                         if (Imagen.width > 130)
                         {
-                            overflow = 130 / (float)Imagen.width;
-                            if (Imagen.height * overflow > 75)
+                            PorcentajeTamaño = 130 / (float)Imagen.width;
+                            if (Imagen.height * PorcentajeTamaño > 75)
                             {
-                                overflow = 75 / (float)Imagen.height;
-                                AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * overflow, 75);
-                                AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * overflow) / 2, -35);
+                                PorcentajeTamaño = 75 / (float)Imagen.height;
+                                hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * PorcentajeTamaño, 75);
+                                hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * PorcentajeTamaño) / 2, -35);
                             }
                             else
                             {
-                                AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(130, Imagen.height * overflow);
-                                AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-65, -1 * (Imagen.height * overflow) / 2);
+                                hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(130, Imagen.height * PorcentajeTamaño);
+                                hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-65, -1 * (Imagen.height * PorcentajeTamaño) / 2);
                             }
                         }
                         else
                         {
                             if (Imagen.height > 75)
                             {
-                                overflow = 75 / (float)Imagen.height;
-                                AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * overflow, 75);
-                                AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * overflow) / 2, -35);
+                                PorcentajeTamaño = 75 / (float)Imagen.height;
+                                hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * PorcentajeTamaño, 75);
+                                hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * PorcentajeTamaño) / 2, -35);
                             }
                         }
                     }
@@ -289,38 +286,38 @@ public partial class DescomponerImagen : MonoBehaviour
                     {
                         Texture2D Imagen = new Texture2D(2, 2);
                         Imagen.LoadImage(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/../../" + Proyecto + "/Logo.png"));
-                        AAA.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, Imagen.width, Imagen.height), new Vector2(0, 0));
-                        AAA.GetComponent<Image>().color = new Color(255, 255, 255, 255);
-                        float overflow = 0;
+                        hijo.GetComponent<Image>().sprite = Sprite.Create(Imagen, new Rect(0.0f, 0.0f, Imagen.width, Imagen.height), new Vector2(0, 0));
+                        hijo.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+                        float PorcentajeTamaño = 0;
 
                         if (Imagen.width > 130)
                         {
-                            overflow = 130 / (float)Imagen.width;
-                            if (Imagen.height * overflow > 75)
+                            PorcentajeTamaño = 130 / (float)Imagen.width;
+                            if (Imagen.height * PorcentajeTamaño > 75)
                             {
-                                overflow = 75 / (float)Imagen.height;
-                                AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * overflow, 75);
-                                AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * overflow) / 2, -35);
+                                PorcentajeTamaño = 75 / (float)Imagen.height;
+                                hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * PorcentajeTamaño, 75);
+                                hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * PorcentajeTamaño) / 2, -35);
                             }
                             else
                             {
-                                AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(130, Imagen.height * overflow);
-                                AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-65, -1 * (Imagen.height * overflow) / 2);
+                                hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(130, Imagen.height * PorcentajeTamaño);
+                                hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-65, -1 * (Imagen.height * PorcentajeTamaño) / 2);
                             }
                         }
                         else
                         {
                             if (Imagen.height > 75)
                             {
-                                overflow = 75 / (float)Imagen.height;
-                                AAA.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * overflow, 75);
-                                AAA.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * overflow) / 2, -35);
+                                PorcentajeTamaño = 75 / (float)Imagen.height;
+                                hijo.GetComponent<RectTransform>().sizeDelta = new Vector2(Imagen.width * PorcentajeTamaño, 75);
+                                hijo.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * (Imagen.width * PorcentajeTamaño) / 2, -35);
                             }
                         }
                     }
                 }
             }
         }
-        Botonn.transform.localScale = new Vector3(1, 1, 1);
+        NuevoProyecto.transform.localScale = new Vector3(1, 1, 1);
     }
 }
