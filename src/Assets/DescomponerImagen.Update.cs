@@ -94,11 +94,11 @@ public partial class DescomponerImagen : MonoBehaviour {
 			GameObject.Find ("CardboardMain").GetComponent<Cardboard>().EnableAlignmentMarker = true;
 			activar = 1;
 		}
-		if (ZoomAu == 1 && Camera.main.GetComponent<Camera>().fieldOfView > 30) {
-			Camera.main.GetComponent<Camera> ().fieldOfView = Camera.main.GetComponent<Camera> ().fieldOfView - 1;
+		if (ZoomAu == 1 && Camera.main.fieldOfView > 30) {
+			Camera.main.fieldOfView = Camera.main.fieldOfView - 1;
 		}
-		if (ZoomDi == 1 && Camera.main.GetComponent<Camera>().fieldOfView < 100) {
-			Camera.main.GetComponent<Camera> ().fieldOfView = Camera.main.GetComponent<Camera> ().fieldOfView + 1;
+		if (ZoomDi == 1 && Camera.main.fieldOfView < 100) {
+			Camera.main.fieldOfView = Camera.main.fieldOfView + 1;
 		}
 
 		if (MoveDerCam == 1 && GameObject.Find ("FlechaDer").GetComponent<Button> ().IsInteractable ()) {
@@ -135,8 +135,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				Proyecto.name = "BP" + RegistrosProyectos [1] [i];
 				Proyecto.transform.SetParent(PanelProyectosOnline.transform);
 				Proyecto.GetComponentInChildren<Text>().text= RegistrosProyectos[1][i];
-				int l = i;
-				AsignarPara (l,Proyecto);
+				AsignarPara (i,Proyecto);
 				for (int j = 0; j < IconosIMG.Count; j++) {
 					if (RegistrosProyectos [0] [i] == IDSProyectos [j] &&IconosIMG[j].width != 8) {
 						foreach (Transform child in Proyecto.transform) {
@@ -146,25 +145,25 @@ public partial class DescomponerImagen : MonoBehaviour {
 							if (child.name == "Logo" && LogosIMG.Count > j) {
 								child.GetComponent<Image>().sprite = Sprite.Create(LogosIMG[j], new Rect(0,0,LogosIMG[j].width,LogosIMG[j].height), new Vector2(0,0));
 								child.GetComponent<Image>().color = new Color(255,255,255,255);
-								float anchoX = 0;
+								float PorcentajeTamaño = 0;
 								if(LogosIMG[j].width > 130)
 								{
-									anchoX = 130/(float)LogosIMG[j].width;
-									if(LogosIMG[j].height * anchoX > 75)
+									PorcentajeTamaño = 130/(float)LogosIMG[j].width;
+									if(LogosIMG[j].height * PorcentajeTamaño > 75)
 									{
-										anchoX = 75/(float)LogosIMG[j].height;
-										child.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[j].width * anchoX,75);
-										child.GetComponent<RectTransform>().anchoredPosition=new Vector2(((-1)*((LogosIMG[j].width * anchoX)/1)),-75);
+										PorcentajeTamaño = 75/(float)LogosIMG[j].height;
+										child.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[j].width * PorcentajeTamaño,75);
+										child.GetComponent<RectTransform>().anchoredPosition=new Vector2((-1)*(LogosIMG[j].width * PorcentajeTamaño),-75);
 									}else{
-									child.GetComponent<RectTransform>().sizeDelta = new Vector2(130,LogosIMG[j].height * anchoX);
-									child.GetComponent<RectTransform>().anchoredPosition=new Vector2(-130,((-1)*((LogosIMG[j].height * anchoX)/1)));
+									child.GetComponent<RectTransform>().sizeDelta = new Vector2(130,LogosIMG[j].height * PorcentajeTamaño);
+									child.GetComponent<RectTransform>().anchoredPosition=new Vector2(-130,(-1)*(LogosIMG[j].height * PorcentajeTamaño));
 									}
 								}
 								else if(LogosIMG[j].height > 75)
 								{
-									anchoX =75/(float)LogosIMG[j].height;
-									child.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[j].width * anchoX,75);
-									child.GetComponent<RectTransform>().anchoredPosition=new Vector2(((-1)*((LogosIMG[j].width * anchoX)/1)),-75);
+									PorcentajeTamaño =75/(float)LogosIMG[j].height;
+									child.GetComponent<RectTransform>().sizeDelta = new Vector2(LogosIMG[j].width * PorcentajeTamaño,75);
+									child.GetComponent<RectTransform>().anchoredPosition=new Vector2((-1)*(LogosIMG[j].width * PorcentajeTamaño),-75);
 								}
 							}
 						}
@@ -304,15 +303,15 @@ public partial class DescomponerImagen : MonoBehaviour {
 					{
 						string textoArch = File.ReadAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt");
 						string[] proyectos = textoArch.Split(','); 
-						int cP =0;
+						int existe =0;
 						for (int j = 0; j < proyectos.Length; j++) {
 							if(proyectos[j]==RegistrosProyectos[1][SelProyecto])
 							{
-								cP = 1;
+								existe = 1;
 								break;
 							}
 						}
-						if(cP == 0)
+						if(existe == 0)
 						{
 							File.WriteAllText("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt", textoArch + "," + RegistrosProyectos [1] [SelProyecto]);
 						}
@@ -338,15 +337,15 @@ public partial class DescomponerImagen : MonoBehaviour {
 					{
 						string textoArch = File.ReadAllText(Application.persistentDataPath + "/../../Proyectos.txt");
 						string[] proyectos = textoArch.Split(','); 
-						int cP =0;
+						int existe =0;
 						for (int j = 0; j < proyectos.Length; j++) {
 							if(proyectos[j]==RegistrosProyectos[1][SelProyecto])
 							{
-								cP = 1;
+								existe = 1;
 								break;
 							}
 						}
-						if(cP == 0)
+						if(existe == 0)
 						{
 							File.WriteAllText(Application.persistentDataPath + "/../../Proyectos.txt",textoArch + "," + RegistrosProyectos [1] [SelProyecto]);
 						}
@@ -370,7 +369,6 @@ public partial class DescomponerImagen : MonoBehaviour {
 				obtenerDatos = 3; 
 
 				if (VerObtenerLogo == 1 && Descargar.texture.width != 8) {
-					IMGLogo = new Texture2D (2, 2);
 					IMGLogo = Descargar.texture;
 					Logo.GetComponent<Image> ().sprite = Sprite.Create (IMGLogo, new Rect (0, 0, IMGLogo.width, IMGLogo.height), new Vector2 (0, 0));
 					VerObtenerLogo = 0;
@@ -460,12 +458,12 @@ public partial class DescomponerImagen : MonoBehaviour {
 			}
 			string[] rutas = new string[RegistrosEscenas[0].Length];
 			string[] id = new string[RegistrosEscenas[0].Length];
-			string[] centradoX = new string[RegistrosEscenas[0].Length];
+			string[] rotaciones = new string[RegistrosEscenas[0].Length];
 			int l = 0;
 			int m = 0;
 			for (; l < RegistrosEscenas [0].Length-1; l++) {
 				if (RegistrosProyectos [0] [SelProyecto] == RegistrosEscenas [2] [l]) {
-					centradoX[m] = RegistrosEscenas [3] [l];
+					rotaciones[m] = RegistrosEscenas [3] [l];
 					rutas [m] = RegistrosEscenas [1] [l];
 					id [m] = RegistrosEscenas [0] [l];
 					m++;
@@ -485,7 +483,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				if (rutas [p] != null) {
 					escenaCargada [p] = new GameObject (rutas [p]);
 					Camera.main.GetComponent<NavegacionProyectos> ().Escenas.Add (escenaCargada [p]);
-					Camera.main.GetComponent<NavegacionProyectos> ().Rotacion.Add (centradoX [p]);
+					Camera.main.GetComponent<NavegacionProyectos> ().Rotacion.Add (rotaciones [p]);
 					PanelMenuEscenas.SetActive (true);
 					GameObject BotonESc;
 					BotonESc = Instantiate (Boton3);
@@ -493,8 +491,8 @@ public partial class DescomponerImagen : MonoBehaviour {
 					BotonESc.transform.SetParent (PanelMenuEscenas.transform);
 					BotonESc.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
 					BotonESc.GetComponentInChildren<Text> ().text = string.Empty;
-					int l1 = posMenu;
-					BotonESc.GetComponent<Button>().onClick.AddListener(()=>{ CargarEntorno(string.Empty,l1);});
+					int indice = posMenu;
+					BotonESc.GetComponent<Button>().onClick.AddListener(()=>{ CargarEntorno(string.Empty,indice);});
 					PanelMenuEscenas.SetActive (false);
 					Camera.main.GetComponent<NavegacionProyectos> ().PosEscenas = p;
 					posMenu++;
@@ -558,28 +556,28 @@ public partial class DescomponerImagen : MonoBehaviour {
 					}
 					for (int i = 0; i < RegistrosPuntosCalientes [0].Length; i++) {
 						if (id [p] == RegistrosPuntosCalientes [13] [i]) {
-							GameObject c4 = null;
-							c4 = Instantiate (Esferas);
+							GameObject esfera = null;
+							esfera = Instantiate (Esferas);
 							if (RegistrosPuntosCalientes [9] [i] == "Información") {
-								c4.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [4];
+								esfera.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [4];
 							}
 							if (RegistrosPuntosCalientes [9] [i] == "Cambiar entorno") {
-								c4.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [3];
+								esfera.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [3];
 							}
 							if (RegistrosPuntosCalientes [9] [i] == "Ir a otra habitacion") {
-								c4.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [1];
+								esfera.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [1];
 							}
 							if (RegistrosPuntosCalientes [9] [i] == "Link") {
-								c4.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [2];
+								esfera.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [2];
 							}
 							if (RegistrosPuntosCalientes [9] [i] == "Abrir Archivo") {
-								c4.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [0];
+								esfera.GetComponent<MeshRenderer> ().materials [0].mainTexture = Iconos [0];
 							}
-							c4.transform.SetParent (escenaCargada [p].transform);
-							c4.name = RegistrosPuntosCalientes [1] [i];
-							c4.GetComponent<MeshRenderer> ().materials [0].color = new Color (float.Parse (RegistrosPuntosCalientes [2] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [3] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [4] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [5] [i], CultureInfo.InvariantCulture));
-							c4.transform.position = new Vector3 (float.Parse (RegistrosPuntosCalientes [6] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [7] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [8] [i], CultureInfo.InvariantCulture));
-							c4.transform.LookAt (Camera.main.transform);
+							esfera.transform.SetParent (escenaCargada [p].transform);
+							esfera.name = RegistrosPuntosCalientes [1] [i];
+							esfera.GetComponent<MeshRenderer> ().materials [0].color = new Color (float.Parse (RegistrosPuntosCalientes [2] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [3] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [4] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [5] [i], CultureInfo.InvariantCulture));
+							esfera.transform.position = new Vector3 (float.Parse (RegistrosPuntosCalientes [6] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [7] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [8] [i], CultureInfo.InvariantCulture));
+							esfera.transform.LookAt (Camera.main.transform);
 							PuntosCaliente PuntoAlmacenado=new PuntosCaliente();
 							PuntoAlmacenado.color = new Color(float.Parse (RegistrosPuntosCalientes [2] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [3] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [4] [i], CultureInfo.InvariantCulture), float.Parse (RegistrosPuntosCalientes [5] [i], CultureInfo.InvariantCulture));
 							PuntoAlmacenado.Accion = new TipoAccion();
