@@ -23,20 +23,20 @@ public partial class DescomponerImagen : MonoBehaviour {
             String[] Lines = tFile.Split('·');
 
             //Lines[0]; // Contiene indice|version|metatags
-            String[] Escenas= Lines[0].Split('|');
+            String[] Cabecera= Lines[0].Split('|');
 
 
-                SelIndiceProyectos = int.Parse(Escenas[0]);
+                SelIndiceProyectos = int.Parse(Cabecera[0]);
 
 
-            if(Escenas.Length > 2)
+            if(Cabecera.Length > 2)
             {
-                MetaTags = Escenas[2];
+                MetaTags = Cabecera[2];
             }
 
 
             //Indicar la version del proyecto seleccionado
-            versionP = int.Parse(Escenas[1]);
+            versionP = int.Parse(Cabecera[1]);
 
             //Lines[1]; // Contiene las isntancias de las escenas
             String[] LinesEscena = Lines[1].Split('$');
@@ -110,7 +110,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 
             for (int cantEscenas = 0; cantEscenas < LinesEscena.Length; cantEscenas++)
             {
-                GameObject.Find("ScrollbarCargarPro").GetComponent<Scrollbar>().size = (float)(cantEscenas + 1) / (float)LinesEscena.Length;
+                GameObject.Find("ScrollbarCargarPro").GetComponent<Scrollbar>().size = (float)(cantEscenas + 1) / LinesEscena.Length;
 
                 //guardar los valores por cada escena en un objeto vacio para saber a que escena pertenece
                 String[] DescomponerInformacion = LinesEscena[cantEscenas].Split('|');//DescomponerInformacion[0] ;//#Id;#Rotation
@@ -121,8 +121,8 @@ public partial class DescomponerImagen : MonoBehaviour {
 
                 auxEscenas[cantEscenas] = new GameObject(escenaOPunto[0]);
 
-                    string[] cambiarLenguaje = CargandoProyecto.Split('-');
-                    GameObject.Find("TextoCarga").GetComponent<Text>().text = cambiarLenguaje[0] + " " + filePathSplit[filePathSplit.Length - 2] + " " + cambiarLenguaje[2] + " " + auxEscenas[cantEscenas].name + " " + cambiarLenguaje[4];
+                    string[] partesCarg = CargandoProyecto.Split('-');
+                    GameObject.Find("TextoCarga").GetComponent<Text>().text = partesCarg[0] + " " + filePathSplit[filePathSplit.Length - 2] + " " + partesCarg[2] + " " + auxEscenas[cantEscenas].name + " " + partesCarg[4];
 
                     Camera.main.GetComponent<NavegacionProyectos>().Escenas.Add(auxEscenas[cantEscenas]);
 
@@ -220,7 +220,7 @@ public partial class DescomponerImagen : MonoBehaviour {
                 }
                     for (int y = 1; y < DescomponerInformacion.Length; y++)
                     {
-                        GameObject.Find("ScrollbarCargarEsc").GetComponent<Scrollbar>().size = (float)(y + 1) / (float)DescomponerInformacion.Length;
+                        GameObject.Find("ScrollbarCargarEsc").GetComponent<Scrollbar>().size = (float)(y + 1) / DescomponerInformacion.Length;
 
                         String[] CaracteristicasPC = DescomponerInformacion[y].Split('¿');
 
