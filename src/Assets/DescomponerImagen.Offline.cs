@@ -28,7 +28,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 		scrolls.GetComponent<Scrollbar> ().value = 0;
 
 		//Guardamos en un arreglo los nombres de los proyectos
-		string[] Projects = Proyectos.Split (char.Parse (","));
+		string[] Projects = Proyectos.Split (',');
 
 		//Mostrar el panel de proyectos online
 		PanelProyectosOnline.SetActive (true);
@@ -282,7 +282,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 			PanelBorrarProyecto.SetActive (true);
 
 			//Retornamos el texto
-			string[] TextoBorrado = DeseasEliminar.Split (char.Parse ("-"));
+			string[] TextoBorrado = DeseasEliminar.Split ('-');
 
 			//Cambiamos el texto del panel
 			GameObject.Find ("TextoBorrado").GetComponent<Text> ().text = TextoBorrado [0] + " " + nombre + " " + TextoBorrado [2];
@@ -643,7 +643,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				string ListaProyectos =  System.IO.File.ReadAllText ("/storage/emulated/0/Download/DALTANO Software/Proyectos.txt");
 
 				//Array con los nombres
-				string[] NombreProyectos = ListaProyectos.Split(char.Parse(","));
+				string[] NombreProyectos = ListaProyectos.Split(',');
 
 				//Nueva lista
 				int NuevaLista = 0;
@@ -666,20 +666,20 @@ public partial class DescomponerImagen : MonoBehaviour {
 				int RemoviendoElementos = 0;
 
 				//Eliminamos todos los botones que queremos borrar
-				List<GameObject> Mantenerse = new List<GameObject>();
+				List<GameObject> Borrados = new List<GameObject>();
 
 				foreach (Transform hijo in PanelProyectosOnline.transform) 
 				{
 					//Verificamos que sea igual para eliminarlo
 					if (hijo.name == "BP" + borrarProyecto) {
-						Mantenerse.Add (hijo.gameObject);
+						Borrados.Add (hijo.gameObject);
 						RemoviendoElementos++;
 					}
 				}
 
 				//Destruimos objeto por objeto
-				for (int k = 0; k < Mantenerse.Count; k++) {
-					DestroyImmediate (Mantenerse [k]);
+				for (int k = 0; k < Borrados.Count; k++) {
+					DestroyImmediate (Borrados [k]);
 				}
 					
 				//Removemos los elementos borrados
@@ -694,7 +694,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				GameObject.Find ("ScrollbarDescarga").GetComponent<Scrollbar> ().size = 1;
 
 				//Retornamos el texto
-				string[] TextoBorrado = ProyectoBorrado.Split(char.Parse("-"));
+				string[] TextoBorrado = ProyectoBorrado.Split('-');
 
 				//Cambiamos el texto del panel
 				GameObject.Find ("TextoDescarga").GetComponent<Text> ().text = TextoBorrado[0] + " " + borrarProyecto + " " + TextoBorrado [2];
@@ -708,7 +708,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 					string ListaProyectos =  System.IO.File.ReadAllText (Application.persistentDataPath + "/../../Proyectos.txt");
 
 					//Array con los nombres
-					string[] NombreProyectos = ListaProyectos.Split(char.Parse(","));
+					string[] NombreProyectos = ListaProyectos.Split(',');
 
 					//Nueva lista
 					int NuevaLista = 0;
@@ -731,20 +731,20 @@ public partial class DescomponerImagen : MonoBehaviour {
 					int RemoviendoElementos = 0;
 
 					//Eliminamos todos los botones que queremos borrar
-					List<GameObject> Mantenerse = new List<GameObject>();
+					List<GameObject> Borrados = new List<GameObject>();
 
 					foreach (Transform hijo in PanelProyectosOnline.transform) 
 					{
 						//Verificamos que sea igual para eliminarlo
 						if (hijo.name == "BP" + borrarProyecto) {
-							Mantenerse.Add (hijo.gameObject);
+							Borrados.Add (hijo.gameObject);
 							RemoviendoElementos++;
 						}
 					}
 
 					//Destruimos objeto por objeto
-					for (int k = 0; k < Mantenerse.Count; k++) {
-						Destroy (Mantenerse [k]);
+					for (int k = 0; k < Borrados.Count; k++) {
+						Destroy (Borrados [k]);
 					}
 
 					//Removemos los elementos borrados
@@ -759,7 +759,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 					GameObject.Find ("ScrollbarDescarga").GetComponent<Scrollbar> ().size = 1;
 
 					//Retornamos el texto
-					string[] TextoBorrado = ProyectoBorrado.Split(char.Parse("-"));
+					string[] TextoBorrado = ProyectoBorrado.Split('-');
 
 					//Cambiamos el texto del panel
 					GameObject.Find ("TextoDescarga").GetComponent<Text> ().text = TextoBorrado[0] + " " + borrarProyecto + " " + TextoBorrado [2];
@@ -892,7 +892,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 			}
 
 			//obtener el total de proyectos mostrados con las condiciones impuestas
-			int TotalProyectosMostrador = 0;
+			int TotalProyectosMostrados = 0;
 
 			//Creamos los proyectos de acuerdo a la plantilla creada
 			for (int i = 0; i < RegistrosProyectos [0].Length - 1; i++) {
@@ -911,11 +911,8 @@ public partial class DescomponerImagen : MonoBehaviour {
 					NuevoProyecto.transform.SetParent (PanelProyectosOnline.transform);
 					NuevoProyecto.GetComponentInChildren<Text>().text = RegistrosProyectos [1] [i];
 
-					//Agregar la acción correspondiente a mostrara los proyectos online
-					int posicion = i;
-
 					//Agregar acción a dichos botones
-					AsignarPara (posicion, NuevoProyecto);
+					AsignarPara (i, NuevoProyecto);
 
 					//Colocar el icono correspondiente
 					for (int n = 0; n < IconosIMG.Count; n++) {
@@ -945,7 +942,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 
 					//Ajustar el panel de acuerdo con el tamaño de pantalla
 					PanelProyectosOnline.GetComponent<GridLayoutGroup> ().cellSize = new Vector2 ((GameObject.Find ("Overlay Canvas").GetComponent<RectTransform> ().rect.width - 150) / 5, (GameObject.Find ("Overlay Canvas").GetComponent<RectTransform> ().rect.width - 150) / 5);
-					TotalProyectosMostrador++;
+					TotalProyectosMostrados++;
 				}
 
 			}
@@ -963,7 +960,7 @@ public partial class DescomponerImagen : MonoBehaviour {
 				} 
 
 				//Ajustamos el tamaño del panel en el cual se muestran los proyectos
-				if (TotalProyectosMostrador > 6) {
+				if (TotalProyectosMostrados > 6) {
 					scrolls.SetActive (true);
 				} else {
 					//Desactivamos la barra de desplazamiento
