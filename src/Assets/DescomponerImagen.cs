@@ -441,8 +441,7 @@ public partial class DescomponerImagen : MonoBehaviour
 
        if (sel < Camera.main.GetComponent<NavegacionProyectos>().Escenas.Count && sel!=-1)
        { 
-           string pasareferencia = string.Empty;
-       CargarEntorno(pasareferencia,sel+1);}
+       CargarEntorno(string.Empty, sel+1);}
    }
 
 
@@ -460,16 +459,14 @@ public partial class DescomponerImagen : MonoBehaviour
 
        if (sel > 0 && sel!=-1)
        { 
-           string pasareferencia = string.Empty;
-           CargarEntorno(pasareferencia, sel - 1);
+           CargarEntorno(string.Empty, sel - 1);
        }
 
    }
 
    public void EscenaInicial()
    {
-       string pasareferencia = string.Empty;
-       CargarEntorno(pasareferencia, 0);
+       CargarEntorno(string.Empty, 0);
    }
 
 
